@@ -1,0 +1,10 @@
+namespace PrinoVio.APISdk.Model.UCenterOutput
+{
+    /// <summary>
+    /// Result of saving user data, with the returned message text.
+    /// </summary>
+    public class OutputForSetUserData : OutputBase
+    {
+        public string OutMsg = "";
+    }
+}

@@ -1,0 +1,130 @@
+/// <summary>
+/// 简单的登陆接口
+/// </summary>
+using System;
+using System.Net;
+using PrinoVio.APISdk.Utils;
+using PrinoVio.APISdk.EnumData;
+
+namespace PrinoVio.APISdk.ServiceAPI
+{
+    public static class SimpleLoginUtil
+    {
+        /// <summary>登录接口核心处理程序</summary>
+        private static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI LoginCore(string sUrlTemp, string sUserName, string sPassWord, int iSoftID, string sVersionId)
+        {
+            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut = new Model.UCenterOutput.OutputForUpdateAPI();
+            if (string.IsNullOrEmpty(sUserName) ||
+                string.IsNullOrEmpty(sPassWord) ||
+                iSoftID < 0)
+            {
+                eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Params_ParamsIsError;
+                return eJsonOut;
+            }
+            string sUrl = string.Format(sUrlTemp,
+                            PublicConst.GetHostDomainUrl(),
+                            Uri.EscapeDataString(sUserName),
+                            Uri.EscapeDataString(sPassWord),
+                            iSoftID,
+                            Uri.EscapeDataString(sVersionId ?? string.Empty));
+            ResponseResult eResponse = PrinoVio.APISdk.Utils.HttpRequestTools.SendRequestByGet(sUrl, 30, true);
+            if (!string.IsNullOrEmpty(eResponse.ResponseData) &&
+                eResponse.ResponseData.IndexOf("{") >= 0)
+            {
+                try
+                {
+                    eJsonOut = PrinoVio.APISdk.Utils.JsonConvertUtil.DeserializeObject<Model.UCenterOutput.OutputForUpdateAPI>(eResponse.ResponseData);
+                }
+                catch (Exception exInner)
+                {
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
+                    LogTools.SaveLog(string.Format("异常:对接口返回结果【{0}】反序列化失败:【{1}】", eResponse.ResponseData, exInner.Message));
+                }
+                if (eJsonOut.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError)
+                {
+                    LogTools.SaveLog(string.Format("错误:对接口返回结果【{0}】", eResponse.ResponseData));
+                    return eJsonOut;
+                }
+
+                if (eJsonOut == null)
+                {
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
+                    return eJsonOut;
+                }
+                return eJsonOut;
+
+            }
+
+            switch (eResponse.CurrHttpStatuCode)
+            {
+                case HttpStatusCode.Found:
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Client_RequestAPIRedirect;
+                    break;
+                case HttpStatusCode.NotFound:
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Client_RequestAPINotFound;
+                    break;
+                case HttpStatusCode.ServiceUnavailable:
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Client_RequestAPIIsServerError;
+                    break;
+                case HttpStatusCode.RequestTimeout:
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Client_RequestAPITimeOut;
+                    break;
+                default:
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
+                    break;
+            }
+
+            return eJsonOut;
+
+        }
+
+
+        /// <summary>
+        /// 调用登陆接口
+        /// </summary>
+        /// <param name="sUserName"></param>
+        /// <param name="sPassWord"></param>
+        /// <param name="iSoftID">对应DT_UC_Soft表里的SoftID</param>
+        /// <returns></returns>
+        public static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI Login(
+                        string sUserName,
+                        string sPassWord,
+                        int iSoftID,
+                        string sVersionId)
+        {
+            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut =
+                LoginCore("{0}/update.ashx?username={1}&password={2}&softid={3}&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
+
+            return eJsonOut;
+        }
+
+
+        public static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI LoginOut(
+                        string sUserName,
+                        string sPassWord,
+                        int iSoftID,
+                        string sVersionId)
+        {
+            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut =
+                LoginCore("{0}/CheckLogin.ashx?username={1}&password={2}&softid={3}&pattern=2&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
+
+            return eJsonOut;
+        }
+
+
+        public static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI CheckLogin(
+                        string sUserName,
+                        string sPassWord,
+                        int iSoftID,
+                        string sVersionId)
+        {
+            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut =
+                LoginCore("{0}/CheckLogin.ashx?username={1}&password={2}&softid={3}&pattern=1&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
+
+            return eJsonOut;
+        }
+
+    }
+
+   
+}
