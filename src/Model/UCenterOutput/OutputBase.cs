@@ -1,5 +1,4 @@
 using PrinoVio.APISdk.EnumData;
-using PrinoVio.SplitJsonString;
 
 
 namespace PrinoVio.APISdk.Model.UCenterOutput

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PrinoVio.SplitJsonString;
 using PrinoVio.APISdk.Model.UCenterOutput.ChildNode;
 
 namespace PrinoVio.APISdk.Model.UCenterOutput
