@@ -24,9 +24,7 @@ namespace PrinoVio.APISdk.ServiceAPI
         {
             string sUrl = "";
             OutputForGetAgentId oRet = new OutputForGetAgentId();
-            // The user name and version are inserted into the query string without escaping, so
-            // characters such as '&' or spaces change the request.
-            sUrl = string.Format("{0}/UpdateSystem/getagentid.ashx?username={1}&softid={2}&versionid={3}", PublicConst.GetHostDomainUrl(), sUserName, iSoftId, sVersionId);
+            sUrl = string.Format("{0}/UpdateSystem/getagentid.ashx?username={1}&softid={2}&versionid={3}", PublicConst.GetHostDomainUrl(), Uri.EscapeDataString(sUserName ?? string.Empty), iSoftId, Uri.EscapeDataString(sVersionId ?? string.Empty));
 
             ResponseResult oResponse = HttpRequestTools.SendRequestByGet(sUrl, 30, true);
             // An empty body is treated as a transport failure, using the same status-to-code

@@ -40,15 +40,14 @@ namespace PrinoVio.APISdk.ServiceAPI
                     eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
                     LogTools.SaveLog(string.Format("异常:对接口返回结果【{0}】反序列化失败:【{1}】", eResponse.ResponseData, exInner.Message));
                 }
+                if (eJsonOut == null)
+                {
+                    eJsonOut = new Model.UCenterOutput.OutputForUpdateAPI();
+                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
+                }
                 if (eJsonOut.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError)
                 {
                     LogTools.SaveLog(string.Format("错误:对接口返回结果【{0}】", eResponse.ResponseData));
-                    return eJsonOut;
-                }
-
-                if (eJsonOut == null)
-                {
-                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
                     return eJsonOut;
                 }
                 return eJsonOut;

@@ -21,8 +21,7 @@ namespace PrinoVio.APISdk.ServiceAPI
             string sUrl = "";
             OutputForNewOem oRet = new OutputForNewOem();
 
-            // The old key is inserted into the query string without escaping.
-            sUrl = string.Format("{0}/UpdateSystem/GetNewOemKey.ashx?oldkey={1}&softid={2}", PublicConst.GetHostDomainUrl(), oldoem, iSoftID);
+            sUrl = string.Format("{0}/UpdateSystem/GetNewOemKey.ashx?oldkey={1}&softid={2}", PublicConst.GetHostDomainUrl(), Uri.EscapeDataString(oldoem ?? string.Empty), iSoftID);
 
             ResponseResult oResponse = Utils.HttpRequestTools.SendRequestByGet(sUrl, 30, true);
             if (string.IsNullOrEmpty(oResponse.ResponseData))

@@ -141,6 +141,16 @@ namespace PrinoVio.APISdk.Utils
             catch (Exception ex)
             {
                 currResult.ExceptionMsg = ex.Message;
+                // A failed status (404, 503, ...) comes as a WebException carrying the response.
+                WebException wex = ex as WebException;
+                if (wex != null && wex.Response is HttpWebResponse)
+                {
+                    currResult.CurrHttpStatuCode = ((HttpWebResponse)wex.Response).StatusCode;
+                }
+                else if (wex != null && wex.Status == WebExceptionStatus.Timeout)
+                {
+                    currResult.CurrHttpStatuCode = HttpStatusCode.RequestTimeout;
+                }
                 LogTools.SaveLog(string.Format("访问网络接口【{0}】上的接口出现错误,消息=【{1}】,调试信息【{2}】"
                     , PublicConst.GetHostDomainUrl(), ex.Message, ex.StackTrace));
             }
