@@ -3,7 +3,6 @@
 // HardDeviceUtils calls: a query for Win32_PhysicalMedia answers one medium whose SerialNumber is
 // this machine's name; any other query answers nothing.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace System.Management
@@ -26,20 +25,8 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable, IDisposable
+    public class ManagementObjectCollection : List<ManagementObject>, IDisposable
     {
-        private readonly List<ManagementObject> _items = new List<ManagementObject>();
-
-        internal void Add(ManagementObject mo)
-        {
-            _items.Add(mo);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _items.GetEnumerator();
-        }
-
         public void Dispose()
         {
         }
