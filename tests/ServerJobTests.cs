@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using PrinoVio.APISdk.EnumData;
@@ -94,6 +95,16 @@ namespace PrinoVio.APISdk.Tests
         }
 
         [Fact]
+        public void DeflatedReply_IsReadAsText()
+        {
+            // The request asks for deflate, and a server that honours it compresses the body.
+            using (Listen("2026-12-13 10:00:00", true))
+            {
+                Assert.Equal("2026-12-13 10:00:00", HttpRequestTools.SendRequestByGet(OtherHost + "/CommonAPI/Time.ashx", 30, false).ResponseData);
+            }
+        }
+
+        [Fact]
         public void FailedRequest_GivesItsStatusCode()
         {
             Assert.Equal(Enum_ExcuteCode.Fail_Client_RequestAPINotFound, AnnounceUtil.GetAnnounce(Host + "/CommonAPI/NoSuchPage.ashx").ExcuteCode);
@@ -166,9 +177,9 @@ namespace PrinoVio.APISdk.Tests
         private static readonly string OtherHost = string.Format("http://127.0.0.1:{0}", new Uri(Host).Port + 1);
 
         /// <summary>
-        /// Answers one request at OtherHost with sBody, or none when sBody is null.
+        /// Answers one request at OtherHost with sBody, deflated when bDeflate, or none when sBody is null.
         /// </summary>
-        private static HttpListener Listen(string sBody)
+        private static HttpListener Listen(string sBody, bool bDeflate = false)
         {
             HttpListener oListener = new HttpListener();
             oListener.Prefixes.Add(OtherHost + "/");
@@ -179,6 +190,16 @@ namespace PrinoVio.APISdk.Tests
                 {
                     HttpListenerResponse oResponse = oListener.EndGetContext(ar).Response;
                     byte[] arrBody = Encoding.UTF8.GetBytes(sBody);
+                    if (bDeflate)
+                    {
+                        MemoryStream oDeflated = new MemoryStream();
+                        using (DeflateStream oZip = new DeflateStream(oDeflated, CompressionMode.Compress))
+                        {
+                            oZip.Write(arrBody, 0, arrBody.Length);
+                        }
+                        arrBody = oDeflated.ToArray();
+                        oResponse.AddHeader("Content-Encoding", "deflate");
+                    }
                     oResponse.OutputStream.Write(arrBody, 0, arrBody.Length);
                     oResponse.Close();
                 }, null);

@@ -85,6 +85,7 @@ namespace PrinoVio.APISdk.Utils
                 hWebRequest.Accept = "text/html, application/xhtml+xml, */*";
                 hWebRequest.Headers.Add(HttpRequestHeader.AcceptLanguage, "zh-CN,zh"); //加入语言头文件
                 hWebRequest.Headers.Add(HttpRequestHeader.AcceptEncoding, "deflate"); //编码格式
+                hWebRequest.AutomaticDecompression = DecompressionMethods.Deflate; //解压按上面编码返回的内容
                 hWebRequest.UserAgent = "Mozilla/5.0 (compatible;Windows NT 6.1; WOW64;Trident/6.0;MSIE 9.0) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/33.0.1750.27 Safari/537.36";
                 hWebRequest.KeepAlive = false;
                 // Timeout is given in seconds and HttpWebRequest expects milliseconds, so 30
