@@ -69,7 +69,7 @@ namespace PrinoVio.APISdk.ServiceAPI
                     eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Client_RequestAPITimeOut;
                     break;
                 default:
-                    eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
+                    eJsonOut.ExcuteCode = string.IsNullOrEmpty(eResponse.ResponseData) ? Enum_ExcuteCode.Fail_Client_RequestAPIException : Enum_ExcuteCode.Fail_Inner_DeSerializeError;
                     break;
             }
 

@@ -99,7 +99,8 @@ namespace PrinoVio.APISdk.ServiceAPI
                 LogTools.SaveLog(string.Format("对接口返回结果【{0}】反序列化失败", eResponse.ResponseData));
             }
 
-            if (eRData.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError)
+            if (eRData.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError ||
+                eRData.ExcuteCode == Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData)
             {
                 return eRData;
             }
@@ -192,7 +193,8 @@ namespace PrinoVio.APISdk.ServiceAPI
                 LogTools.SaveLog(string.Format("对接口返回结果【{0}】反序列化失败", eResponse.ResponseData));
             }
 
-            if (eRData.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError)
+            if (eRData.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError ||
+                eRData.ExcuteCode == Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData)
             {
                 return eRData;
             }

@@ -43,9 +43,9 @@ namespace PrinoVio.APISdk.Utils
         public static string DecodeBase64(Encoding encode, string result)
         {
             string decode = "";
-            byte[] bytes = Convert.FromBase64String(result);
             try
             {
+                byte[] bytes = Convert.FromBase64String(result);
                 decode = encode.GetString(bytes);
             }
             catch

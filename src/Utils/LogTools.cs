@@ -63,6 +63,7 @@ namespace PrinoVio.APISdk.Utils
 
             try
             {
+                Directory.CreateDirectory(Path.GetDirectoryName(strFilePath));
                 File.AppendAllText(strFilePath, Msg + "\r\n");
             }
             catch
@@ -81,6 +82,7 @@ namespace PrinoVio.APISdk.Utils
 
             try
             {
+                Directory.CreateDirectory(Path.Combine(GetCurrentAppPath(), "ErrorLog"));
                 File.AppendAllText(strFilePath, "[" + DateTime.Now.ToString() + "]" + Msg + "\r\n");
             }
             catch
