@@ -91,10 +91,7 @@ namespace PrinoVio.APISdk.ServiceAPI
                         int iSoftID,
                         string sVersionId)
         {
-            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut =
-                LoginCore("{0}/update.ashx?username={1}&password={2}&softid={3}&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
-
-            return eJsonOut;
+            return LoginCore("{0}/update.ashx?username={1}&password={2}&softid={3}&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
         }
 
 
@@ -104,10 +101,7 @@ namespace PrinoVio.APISdk.ServiceAPI
                         int iSoftID,
                         string sVersionId)
         {
-            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut =
-                LoginCore("{0}/CheckLogin.ashx?username={1}&password={2}&softid={3}&pattern=2&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
-
-            return eJsonOut;
+            return LoginCore("{0}/CheckLogin.ashx?username={1}&password={2}&softid={3}&pattern=2&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
         }
 
 
@@ -117,10 +111,7 @@ namespace PrinoVio.APISdk.ServiceAPI
                         int iSoftID,
                         string sVersionId)
         {
-            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut =
-                LoginCore("{0}/CheckLogin.ashx?username={1}&password={2}&softid={3}&pattern=1&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
-
-            return eJsonOut;
+            return LoginCore("{0}/CheckLogin.ashx?username={1}&password={2}&softid={3}&pattern=1&versionid={4}", sUserName, sPassWord, iSoftID, sVersionId);
         }
 
     }

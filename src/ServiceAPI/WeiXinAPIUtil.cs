@@ -88,7 +88,7 @@ namespace PrinoVio.APISdk.ServiceAPI
             }
             catch (Exception)
             {
-                if (eResponse.ResponseData.IndexOf(((int)Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData).GetHashCode().ToString()) > -1)
+                if (eResponse.ResponseData.IndexOf(((int)Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData).ToString()) > -1)
                 {
                     eRData.ExcuteCode = Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData;
                 }
@@ -182,7 +182,7 @@ namespace PrinoVio.APISdk.ServiceAPI
             }
             catch (Exception)
             {
-                if (eResponse.ResponseData.IndexOf(((int)Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData).GetHashCode().ToString()) > -1)
+                if (eResponse.ResponseData.IndexOf(((int)Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData).ToString()) > -1)
                 {
                     eRData.ExcuteCode = Enum_ExcuteCode.Fail_Outer_RequestAPIReturnNotFoundThisData;
                 }

@@ -47,9 +47,7 @@ namespace PrinoVio.APISdk.Utils
         /// <returns></returns>
         public static string GetDeviceCode()
         {
-            string sDiskSN = GetHardDiskID();
-            
-            return sDiskSN;
+            return GetHardDiskID();
         }
     }
 }

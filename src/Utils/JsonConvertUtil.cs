@@ -33,7 +33,7 @@ namespace PrinoVio.APISdk.Utils
                 }
                 // Only the exact lowercase value "true" turns on the server path; "True" gives
                 // false.
-                return _isRunAtServer == "true" ? true : false;
+                return _isRunAtServer == "true";
             }
         }
         /// <summary>
@@ -52,11 +52,10 @@ namespace PrinoVio.APISdk.Utils
             T entity = default(T);
             try
             {
-                string sJsonConvertData = sJsonString;
                 // Parsers are tried in order: the original string, then the converted string when
                 // the flag is set, then DataContractJsonSerializer on the original string. The
                 // first one that succeeds returns.
-                entity = JsonConvertUtil2.DeserializeObject<T>(sJsonConvertData);
+                entity = JsonConvertUtil2.DeserializeObject<T>(sJsonString);
                 return entity;
             }
             catch (Exception)
@@ -69,8 +68,7 @@ namespace PrinoVio.APISdk.Utils
                 try
                 {
                     //1、第一步先将.NET默认的json格式转换为Newton批的Json格式
-                    string sJsonConvertData = sJsonString;
-                    sJsonConvertData = JsonConvertUtil2.ConvertRuntimeSerialization2NewtonJson(sJsonString);
+                    string sJsonConvertData = JsonConvertUtil2.ConvertRuntimeSerialization2NewtonJson(sJsonString);
                     //2、重新解析成对象
                     entity = JsonConvertUtil2.DeserializeObject<T>(sJsonConvertData);
                     return entity;
@@ -85,8 +83,7 @@ namespace PrinoVio.APISdk.Utils
             {
                 try
                 {
-                    DataContractJsonSerializer json = null;
-                    json = new DataContractJsonSerializer(typeof(T));
+                    DataContractJsonSerializer json = new DataContractJsonSerializer(typeof(T));
                     Stream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(sJsonString));
                     entity = (T)json.ReadObject(stream);
                     return entity;
@@ -111,12 +108,9 @@ namespace PrinoVio.APISdk.Utils
         {
             // Only DataContractJsonSerializer is used here, and its exceptions reach the caller.
             if (string.IsNullOrEmpty(sJsonString)) { return default(T); }
-            T entity = default(T);
-            DataContractJsonSerializer json = null;
-            json = new DataContractJsonSerializer(typeof(T));
+            DataContractJsonSerializer json = new DataContractJsonSerializer(typeof(T));
             Stream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(sJsonString));
-            entity = (T)json.ReadObject(stream);
-            return entity;
+            return (T)json.ReadObject(stream);
         }
         /// <summary>
         ///  将Json对象字符串序列化为类对象
@@ -150,8 +144,7 @@ namespace PrinoVio.APISdk.Utils
             byte[] buffer = new byte[stream.Length];
             stream.Position = 0;
             stream.Read(buffer, 0, (int)stream.Length);
-            string sResult = Encoding.UTF8.GetString(buffer);
-            return sResult;
+            return Encoding.UTF8.GetString(buffer);
         }
     }
 }

@@ -11,14 +11,12 @@ namespace PrinoVio.APISdk.Utils
             {
                 return default(T);
             }
-            T ret = JsonConvert.DeserializeObject<T>(sJsonString);
-            return ret;
+            return JsonConvert.DeserializeObject<T>(sJsonString);
         }
 
         public static string SerializeObject<T>(T eData)
         {
-            string ret = JsonConvert.SerializeObject(eData);
-            return ret;
+            return JsonConvert.SerializeObject(eData);
         }
 
 

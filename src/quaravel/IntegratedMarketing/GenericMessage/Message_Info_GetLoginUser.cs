@@ -29,8 +29,7 @@ namespace quaravel.IntegratedMarketing.GenericMessage
         {
             try
             {
-                Message_Info_GetLoginUser_Resp msg = fastJSON.JSON.ToObject<Message_Info_GetLoginUser_Resp>(str);
-                return msg;
+                return fastJSON.JSON.ToObject<Message_Info_GetLoginUser_Resp>(str);
             }
             catch
             {
