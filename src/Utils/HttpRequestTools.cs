@@ -74,7 +74,7 @@ namespace PrinoVio.APISdk.Utils
             sMethod = sMethod.ToUpper(); //转换为大写
             HttpWebRequest hWebRequest = null;
             HttpWebResponse hWebResponse = null;
-            string resultMsg = "";
+            string sSetCookie = "";
 
             try
             {
@@ -121,13 +121,13 @@ namespace PrinoVio.APISdk.Utils
                     if (bWithCookie)
                     {
                         //处理Cookie对象，为会话后续阶段保存
-                        resultMsg = hWebResponse.Headers.Get("Set-Cookie");
-                        if (!string.IsNullOrEmpty(resultMsg))
+                        sSetCookie = hWebResponse.Headers.Get("Set-Cookie");
+                        if (!string.IsNullOrEmpty(sSetCookie))
                         {
                             // A new container drops cookies kept from earlier replies. The cookie
                             // is tied to the URL that includes the rn parameter.
                             valideCookie = new CookieContainer();
-                            valideCookie.SetCookies(new Uri(URL), resultMsg);
+                            valideCookie.SetCookies(new Uri(URL), sSetCookie);
                         }
                     }
 

@@ -33,18 +33,18 @@ namespace PrinoVio.APISdk.Utils
             {
                 return string.Empty;
             }
-            bool bUseFalg = false;
+            bool bHasAnnounceList = false;
             if (sJsonData.IndexOf("AnnounceList") > -1)
             {
-                bUseFalg = true;
+                bHasAnnounceList = true;
             }
-            if (!bUseFalg)
+            if (!bHasAnnounceList)
             {
                 sJsonData = sJsonData.Replace("[{", "{");
                 sJsonData = sJsonData.Replace("}]", "}");
             }
             sJsonData = sJsonData.Replace("\"Key\":", "").Replace(",\"Value\"", "");
-            if (!bUseFalg)
+            if (!bHasAnnounceList)
             {
                 sJsonData = sJsonData.Replace("},{", ",");
             }
