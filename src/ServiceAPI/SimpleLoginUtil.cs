@@ -1,19 +1,20 @@
-/// <summary>
-/// 简单的登陆接口
-/// </summary>
 using System;
 using System.Net;
 using PrinoVio.APISdk.Utils;
 using PrinoVio.APISdk.EnumData;
+using PrinoVio.APISdk.Model.UCenterOutput;
 
 namespace PrinoVio.APISdk.ServiceAPI
 {
+    /// <summary>
+    /// 简单的登陆接口
+    /// </summary>
     public static class SimpleLoginUtil
     {
         /// <summary>登录接口核心处理程序</summary>
-        private static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI LoginCore(string sUrlTemp, string sUserName, string sPassWord, int iSoftID, string sVersionId)
+        private static OutputForUpdateAPI LoginCore(string sUrlTemp, string sUserName, string sPassWord, int iSoftID, string sVersionId)
         {
-            PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI eJsonOut = new Model.UCenterOutput.OutputForUpdateAPI();
+            OutputForUpdateAPI eJsonOut = new OutputForUpdateAPI();
             if (string.IsNullOrEmpty(sUserName) ||
                 string.IsNullOrEmpty(sPassWord) ||
                 iSoftID < 0)
@@ -27,13 +28,13 @@ namespace PrinoVio.APISdk.ServiceAPI
                             Uri.EscapeDataString(sPassWord),
                             iSoftID,
                             Uri.EscapeDataString(sVersionId ?? string.Empty));
-            ResponseResult eResponse = PrinoVio.APISdk.Utils.HttpRequestTools.SendRequestByGet(sUrl, 30, true);
+            ResponseResult eResponse = HttpRequestTools.SendRequestByGet(sUrl, 30, true);
             if (!string.IsNullOrEmpty(eResponse.ResponseData) &&
                 eResponse.ResponseData.IndexOf("{") >= 0)
             {
                 try
                 {
-                    eJsonOut = PrinoVio.APISdk.Utils.JsonConvertUtil.DeserializeObject<Model.UCenterOutput.OutputForUpdateAPI>(eResponse.ResponseData);
+                    eJsonOut = JsonConvertUtil.DeserializeObject<OutputForUpdateAPI>(eResponse.ResponseData);
                 }
                 catch (Exception exInner)
                 {
@@ -42,7 +43,7 @@ namespace PrinoVio.APISdk.ServiceAPI
                 }
                 if (eJsonOut == null)
                 {
-                    eJsonOut = new Model.UCenterOutput.OutputForUpdateAPI();
+                    eJsonOut = new OutputForUpdateAPI();
                     eJsonOut.ExcuteCode = Enum_ExcuteCode.Fail_Inner_DeSerializeError;
                 }
                 if (eJsonOut.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError)
@@ -85,7 +86,7 @@ namespace PrinoVio.APISdk.ServiceAPI
         /// <param name="sPassWord"></param>
         /// <param name="iSoftID">对应DT_UC_Soft表里的SoftID</param>
         /// <returns></returns>
-        public static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI Login(
+        public static OutputForUpdateAPI Login(
                         string sUserName,
                         string sPassWord,
                         int iSoftID,
@@ -95,7 +96,7 @@ namespace PrinoVio.APISdk.ServiceAPI
         }
 
 
-        public static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI LoginOut(
+        public static OutputForUpdateAPI LoginOut(
                         string sUserName,
                         string sPassWord,
                         int iSoftID,
@@ -105,7 +106,7 @@ namespace PrinoVio.APISdk.ServiceAPI
         }
 
 
-        public static PrinoVio.APISdk.Model.UCenterOutput.OutputForUpdateAPI CheckLogin(
+        public static OutputForUpdateAPI CheckLogin(
                         string sUserName,
                         string sPassWord,
                         int iSoftID,
