@@ -63,7 +63,6 @@ namespace PrinoVio.APISdk.Utils
 
             try
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(strFilePath));
                 File.AppendAllText(strFilePath, Msg + "\r\n");
             }
             catch
